@@ -80,6 +80,146 @@ public class PlayerScript : MonoBehaviour {
 		Physics.IgnoreLayerCollision(11, 13, true);
 	}
 
+	void Update()
+	{
+		if(gameManagerState.gameStateObj == GameState.GameStateEnum.GameStart)
+		{
+			// Pins z every frame so CharacterController moves never drift the player off the lane.
+			transform.position = new Vector3(transform.position.x, transform.position.y, 3.063862f);
+			// TriggerSpeed re-applies playerRunSpeed once; the runner moves toward -x.
+			if(triggerSpeed)
+			{
+				moveDirection.x = (-1) * playerRunSpeed;
+				triggerSpeed = false;
+			}
+			if(player.isGrounded)
+			{
+				// Landing gives the double jump back.
+				dubleJumpEnable = 0;
+				if(Physics.Raycast(transform.position, -transform.up, out hit, 5))
+				{
+					if(hit.transform.tag.Equals("plat"))
+					{
+						Quaternion targetRot = Quaternion.LookRotation(transform.forward, hit.normal);
+						myTransform.rotation = Quaternion.Slerp(myTransform.rotation, targetRot, 10 * Time.smoothDeltaTime);
+					}
+				}
+				if(allowControls)
+				{
+					if(moveDirection.x == 0 && !myAnim.IsPlaying("IdleFootWorkRefine"))
+					{
+						myAnim.Play("IdleFootWorkRefine");
+					}
+					else if(moveDirection.x != 0 && !activateTornado)
+					{
+						if(activateMagnet)
+						{
+							myAnim.Play("RunMeg");
+						}
+						else
+						{
+							myAnim.Play("kidRunNew");
+						}
+					}
+				}
+			}
+			else
+			{
+				// A left-half tap in the air asks for a roll and pulls the player down faster.
+				if(Input.GetMouseButtonDown(0) && Input.mousePosition.x < Screen.width / 2 && allowControls)
+				{
+					allowRoll = true;
+					gravity = 1500f;
+				}
+				moveDirection.y -= gravity * Time.deltaTime;
+			}
+
+			if(allowControls && Input.GetMouseButtonDown(0) && Input.mousePosition.x > Screen.width / 2)
+			{
+				// From the ground, or once more in the air while the double jump power is on.
+				if(player.isGrounded || (allowDubleJump && dubleJumpEnable < 1))
+				{
+					if(!player.isGrounded)
+					{
+						dubleJumpEnable++;
+						DublejumpRollAnim.gameObject.active = true;
+						DublejumpRollAnim.PlayAnim("KidDubleJumpRoll");
+					}
+					jumpEnable = true;
+					if(!activateTornado)
+					{
+						selectJumpAnim = Random.Range(0, 2);
+						if(selectJumpAnim == 0)
+							myAnim.Play("jump");
+						else if(selectJumpAnim == 1)
+							myAnim.Play("jumpRol");
+					}
+					gravity = 370f;
+					moveDirection.y = playerJumpHeight;
+				}
+			}
+			else if((Input.GetMouseButtonDown(0) || allowRoll) && Input.mousePosition.x < Screen.width / 2 && allowControls)
+			{
+				// The roll swaps the 3D mesh for the sprite renderer on this object.
+				rolling = true;
+				playerMesh.active = false;
+				gameObject.renderer.enabled = true;
+				if(activateMagnet)
+				{
+					magnetInHand.active = false;
+				}
+				if(!activateTornado && !spritePlayed)
+				{
+					playerSpriteAnim.PlayAnim("kidRoll");
+					spritePlayed = true;
+				}
+				kidTrailRenderer.active = true;
+			}
+
+			// The tornado and boost sprites show while those powers are on.
+			if(activateTornado && !tornadoAnim.gameObject.active)
+			{
+				playerMesh.active = false;
+				tornadoAnim.gameObject.active = true;
+				tornadoAnim.PlayAnim("Tornado");
+			}
+			if(activateBoost && !BoostRoolAnim.gameObject.active)
+			{
+				BoostRoolAnim.gameObject.active = true;
+				BoostRoolAnim.PlayAnim("BoostRoll");
+			}
+
+			// The run ends once: at the third hit, or below the camera's die point.
+			if(!gameOver && (life >= 3 || transform.position.y < diePoint.position.y))
+			{
+				gameOver = true;
+				gameManagerState.gameStateObj = GameState.GameStateEnum.GameOver;
+				clickManagerHud.GameOverHUD(gameManagerScore.DistanceCoverd, gameManagerScore.totalCoinCollect);
+			}
+			else
+			{
+				player.Move(moveDirection * Time.deltaTime);
+			}
+		}
+		// Letting go ends any roll, as in the tutorial.
+		if(Input.GetMouseButtonUp(0))
+		{
+			rolling = false;
+			spritePlayed = false;
+			allowRoll = false;
+			gameObject.renderer.enabled = false;
+			if(!activateTornado)
+			{
+				playerMesh.active = true;
+			}
+			kidTrailRenderer.active = false;
+			if(activateMagnet && !activateTornado)
+			{
+				magnetInHand.active = true;
+			}
+		}
+	}
+
 	AnimationState SetupAnimation(string clipName, WrapMode mode, float clipSpeed)
 	{
 		AnimationState state = myAnim[clipName];

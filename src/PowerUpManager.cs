@@ -99,6 +99,7 @@ public class PowerUpManager : MonoBehaviour {
 		// counts.
 		SetPowers ();
 		StartCoroutine ("ManagePowerRoutine",TestValForPowerUp);
+		StartCoroutine ("SpeedBoost");
     }
 
 	public void SetPowers()
