@@ -75,3 +75,15 @@ public static class NGUIDebug
 {
 	public static void Log(string text) { Debug.Log(text); }
 }
+
+/// <summary>A button: a click sends functionName to the target, as the UI library's button message does.</summary>
+public class UIButtonMessage : MonoBehaviour
+{
+	public GameObject target;
+	public string functionName;
+
+	public void OnClick()
+	{
+		(target ?? gameObject).SendMessage(functionName);
+	}
+}

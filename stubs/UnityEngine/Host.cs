@@ -83,6 +83,9 @@ namespace UnityEngine
 			RunInvokes();
 			RunCoroutines();
 			foreach (Behaviour b in Live()) if (b.started) Send(b, "LateUpdate");
+			// What became active during the frame starts before it can be seen or touched.
+			foreach (Behaviour b in Live())
+				if (!b.started && b.awoken) { b.started = true; Send(b, "Start"); }
 			foreach (Animation a in Components<Animation>()) Guard(() => a.Advance(Time.deltaTime));
 			Physics.Triggers();
 			Camera.UpdateVisibility();
@@ -238,7 +241,7 @@ namespace UnityEngine
 			Event("scene " + name + " loaded");
 		}
 
-		internal static void SendAll(string message, params object[] args)
+		public static void Broadcast(string message, params object[] args)
 		{
 			foreach (Behaviour b in Live()) if (b is MonoBehaviour) Send(b, message, args);
 		}
@@ -316,7 +319,7 @@ namespace UnityEngine
 		public static void Quit()
 		{
 			if (Host.quit) return;
-			Host.SendAll("OnApplicationQuit");
+			Host.Broadcast("OnApplicationQuit");
 			Host.quit = true;
 			Host.Event("quit");
 		}

@@ -8,7 +8,13 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public string name;
+		string objectName;
+		/// <summary>A component's name is its object's.</summary>
+		public string name
+		{
+			get { return this is Component && ((Component)this).gameObject != null ? ((Component)this).gameObject.objectName : objectName; }
+			set { if (this is Component && ((Component)this).gameObject != null) ((Component)this).gameObject.objectName = value; else objectName = value; }
+		}
 		internal bool destroyed;
 
 		public static void DontDestroyOnLoad(Object target)
@@ -68,9 +74,10 @@ namespace UnityEngine
 			SetFlags(new[] { this }, value);
 		}
 
+		/// <summary>Parents first: each object's messages go out before its children are set.</summary>
 		public void SetActiveRecursively(bool value)
 		{
-			SetFlags(SelfAndDescendants(), value);
+			foreach (GameObject o in SelfAndDescendants()) o.SetActive(value);
 		}
 
 		void SetFlags(IList<GameObject> targets, bool value)
@@ -91,6 +98,7 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : class { return components.OfType<T>().FirstOrDefault(); }
 		public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c)); }
+		public T[] GetComponents<T>() where T : class { return components.OfType<T>().ToArray(); }
 		public T GetComponentInChildren<T>() where T : class
 		{
 			return SelfAndDescendants().Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().FirstOrDefault();

@@ -93,6 +93,11 @@ namespace UnityEngine
 	public class Animation : Behaviour
 	{
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+		/// <summary>The default clip, played when the object becomes active.</summary>
+		public string clip;
+		public bool playAutomatically = true;
+
+		void OnEnable() { if (playAutomatically && clip != null) Play(clip); }
 
 		public AnimationState this[string name]
 		{
