@@ -272,12 +272,12 @@ public static class Scenes
 		follow.GodrayScriptReff = rays[0]; follow.GodrayScriptReff2 = rays[1];
 
 		GameObject effects = Obj("Effects");
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < 10; i++)
 		{
 			// The flash's particles hide their holder when their clip ends.
 			GameObject particles = Obj("Particles", Obj("CoinFlash" + i, effects.transform, tag: "FlashFX").transform);
 			Animation clip = Anim(particles);
-			Events(clip, "Flash", 0.3f, 0.3f, "Destroy");
+			Events(clip, "Flash", 0.2f, 0.2f, "Destroy");
 			clip.clip = "Flash";
 			Add<ParticleDestruct>(particles);
 		}
@@ -328,12 +328,12 @@ public static class Scenes
 			for (int c = 0; c < 2; c++)
 			{
 				AnimationState clip = a[clips[c]];
-				clip.length = 10;
+				clip.length = 4;
 				clip.wrapMode = WrapMode.Loop;
 				clip.layer = c;
 				// The first holder's clips scroll the layers from right to left across the view, again and again.
 				Transform[] pair = { moving[2 * c], moving[2 * c + 1] };
-				if (i == 0) clip.sample = t => { foreach (Transform l in pair) l.localPosition = new Vector3(150 - 300 * t / 10, 0, 0); };
+				if (i == 0) clip.sample = t => { foreach (Transform l in pair) l.localPosition = new Vector3(150 - 300 * t / 4, 0, 0); };
 				a.Play(clips[c]);
 			}
 			scripts[i] = Add<BG_anim_Script>(holder);

@@ -129,13 +129,13 @@ namespace UnityEngine
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 
-		/// <summary>Takes a name, or a /path/from/the/root; only active objects are found.</summary>
+		/// <summary>Takes a name, a /path/from/the/root or a path/below/an/object; only active objects are found.</summary>
 		public static GameObject Find(string name)
 		{
 			if (name.StartsWith("/") || name.Contains("/"))
 			{
 				string[] parts = name.Trim('/').Split('/');
-				foreach (GameObject root in Host.objects.Where(o => o.transform.parent == null && o.name == parts[0]).ToList())
+				foreach (GameObject root in Host.objects.Where(o => (o.transform.parent == null || !name.StartsWith("/")) && o.name == parts[0]).ToList())
 				{
 					Transform t = root.transform;
 					for (int i = 1; t != null && i < parts.Length; i++) t = t.FindChild(parts[i]);
