@@ -1,5 +1,5 @@
-// Stand-ins for outside plug-ins: the sprite animation, the analytics service (Flurry, a server),
-// the ad service (AppLovin) and the native-callback attribute. Plain stand-ins: they log what they are asked.
+// Stand-ins for outside plug-ins: the sprite animation, the analytics service (a server), the ad
+// service and the native-callback attribute. Plain stand-ins: they log what they are asked.
 using System;
 using UnityEngine;
 
