@@ -15,6 +15,10 @@ public class Highscore : MonoBehaviour
 	StoreManagement storeInformation;
 	static Highscore instance;
 	
+	// Kept in fields so the callbacks that the native side holds stay alive until they are called.
+	static readonly LeadersBoard.GetLeadersBoardArrayFinished scoreResultCallback = HandleScoreResult;
+	static readonly LeadersBoard.GetLeadersBoardFinished getEntryCallback = HandleGetEntry;
+	
 	void Start()
 	{
 		// Static callbacks reach this component through instance.
@@ -35,7 +39,7 @@ public class Highscore : MonoBehaviour
 	
 	public void GetScoreResult()
 	{
-		LeadersBoard.GetArrayWithQuery(new Query(), QueryKind.Remote, HandleScoreResult);
+		LeadersBoard.GetArrayWithQuery(new Query(), QueryKind.Remote, scoreResultCallback);
 	}
 	
 	[MonoPInvokeCallback(typeof(LeadersBoard.GetLeadersBoardArrayFinished))]
@@ -94,7 +98,7 @@ public class Highscore : MonoBehaviour
 		}
 		else
 		{
-			LeadersBoard.GetById(leadersBoardID, QueryKind.Remote, HandleGetEntry);
+			LeadersBoard.GetById(leadersBoardID, QueryKind.Remote, getEntryCallback);
 		}
 	}
 	

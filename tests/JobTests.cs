@@ -115,6 +115,7 @@ public class JobTests
 		s.Do("tap right");
 		s.Do("tap left");
 		Assert.True(s.RunUntil("test", 10));
+		Assert.DoesNotContain("ad: interstitial shown", Host.events);
 		s.Do("wait 0.5");
 		Assert.Equal(GameState.GameStateEnum.GameStart, Play.State.gameStateObj);
 		Assert.True(Play.Shown("GamePlayHUD"));
@@ -289,6 +290,11 @@ public class JobTests
 		s.Do("click LogIn");
 		s.Do("wait 1.5");
 		Assert.Equal("Maya Okafor", Play.Text("/UI Root/GameOverHUD/FriendsBoard/Row1/Name"));
+		s.Do("click ShopBtnGmOver");
+		Assert.True(Play.Shown("ScrollViewHUD") && !Play.Shown("GameOverHUD"));
+		s.Do("back");
+		Assert.True(Play.Shown("GameOverHUD"));
+		Assert.Equal(balance + coins, IAP.GetCurrentUserMainBalance());
 		s.Do("click PlayBtnGmOver");
 		s.Do("wait 0.1");
 		Assert.Equal(GameState.GameStateEnum.GameStart, Play.State.gameStateObj);
