@@ -420,25 +420,19 @@ public static class Scenes
 	{
 		GameObject holder = Obj("Obstacles");
 
-		GameObject barricade = Obj("barricade_new", holder.transform, tag: "CubeObstacle", layer: 10, active: false);
-		Box(barricade, 4, 6, true, 3);
-		Rend(barricade, 4, 6);
+		GameObject barricade = Obstacle(holder, "barricade_new", "CubeObstacle", 10, 6);
 		Add<MeshFilter>(barricade).mesh = MeshOf("barricade");
 		BarrigadeScript big = Add<BarrigadeScript>(barricade);
 		big.barrigadeHit = MeshOf("barricade_broken");
 		big.barrigadeHitParticleEffect = hitEffect;
 
-		GameObject small = Obj("barricade_small", holder.transform, tag: "BarrigadeSmall", layer: 10, active: false);
-		Box(small, 4, 4, true, 2);
-		Rend(small, 4, 4);
+		GameObject small = Obstacle(holder, "barricade_small", "BarrigadeSmall", 10, 4);
 		Add<MeshFilter>(small).mesh = MeshOf("barricade_small");
 		BarrigadeSmallScript smallScript = Add<BarrigadeSmallScript>(small);
 		smallScript.barrigadeSmallHit = MeshOf("barricade_small_broken");
 		smallScript.barrigadeSmallHitParticleEffect = hitEffect;
 
-		GameObject stone = Obj("Obstacle_stoneEnd", holder.transform, tag: "obstacle", layer: 17, active: false);
-		Box(stone, 4, 5, true, 2.5f);
-		Rend(stone, 4, 5);
+		GameObject stone = Obstacle(holder, "Obstacle_stoneEnd", "obstacle", 17, 5);
 		Anim(stone, "hit");
 		Rend(Obj("stone_mesh", stone.transform), 4, 5);
 		ObstacleStoneScript stoneScript = Add<ObstacleStoneScript>(stone);
@@ -484,6 +478,15 @@ public static class Scenes
 		DeactivatePoint(fly);
 
 		return new[] { barricade, small, stone, front, back, fly };
+	}
+
+	/// <summary>An obstacle of the pool, 4 wide: a trigger box and a renderer standing on its origin.</summary>
+	static GameObject Obstacle(GameObject holder, string name, string tag, int layer, float height)
+	{
+		GameObject o = Obj(name, holder.transform, tag: tag, layer: layer, active: false);
+		Box(o, 4, height, true, height / 2);
+		Rend(o, 4, height);
+		return o;
 	}
 
 	static void DeactivatePoint(GameObject enemy)

@@ -185,14 +185,7 @@ public class JobTests
 	[Fact]
 	public void PowerUpsRunInTwoBarsThatGlowNearTheirEndAndTheRunSpeedsUp()
 	{
-		Session s = Play.Boot();
-		PlayerPrefs.SetInt("MagnetCount1", 2);
-		PlayerPrefs.SetInt("CoinDoublerCount2", 2);
-		PlayerPrefs.SetInt("DoubleJumpCount", 2);
-		PlayerPrefs.SetInt("tutorial899", 1);
-		s.RunUntil("test", 15);
-		s.Do("wait 1.5");
-		s.Do("click PlayButtonMainMenu");
+		Session s = Play.Run(("MagnetCount1", 2), ("CoinDoublerCount2", 2), ("DoubleJumpCount", 2));
 		PowerUpManager powers = Play.Get<PowerUpManager>("GameManager");
 		Pickup("PowerUp_Magnet");
 		Pickup("PowerUp_CoinDubler");

@@ -33,10 +33,14 @@ public static class Play
 		return s;
 	}
 
-	/// <summary>From the menu into a run.</summary>
-	public static Session Run(string dataDir = null)
+	/// <summary>From the menu into a run, with the given upgrade levels saved before the start.</summary>
+	public static Session Run(params (string key, int level)[] levels)
 	{
-		Session s = Menu(true, dataDir);
+		Session s = Boot();
+		PlayerPrefs.SetInt("tutorial899", 1);
+		foreach (var l in levels) PlayerPrefs.SetInt(l.key, l.level);
+		Assert.True(s.RunUntil("test", 15));
+		s.Do("wait 1.5");
 		s.Do("click PlayButtonMainMenu");
 		return s;
 	}

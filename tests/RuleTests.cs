@@ -83,12 +83,7 @@ public class RuleTests
 	[Fact]
 	public void PickingUpARunningPowerRestartsItsBar()
 	{
-		Session s = Play.Boot();
-		PlayerPrefs.SetInt("MagnetCount1", 2);
-		PlayerPrefs.SetInt("tutorial899", 1);
-		s.RunUntil("test", 15);
-		s.Do("wait 1.5");
-		s.Do("click PlayButtonMainMenu");
+		Session s = Play.Run(("MagnetCount1", 2));
 		JobTests.Pickup("PowerUp_Magnet");
 		s.Do("wait 4");
 		Assert.True(Play.Get<UISlider>("PowerBar1").sliderValue < 0.5f);
@@ -117,13 +112,7 @@ public class RuleTests
 	[Fact]
 	public void BoostSpeedsThePlayerUpUntilItEndsAndTheMultiplierDoublesTheDistance()
 	{
-		Session s = Play.Boot();
-		PlayerPrefs.SetInt("PowerBoostCount", 1);
-		PlayerPrefs.SetInt("MultiplierCount1", 1);
-		PlayerPrefs.SetInt("tutorial899", 1);
-		s.RunUntil("test", 15);
-		s.Do("wait 1.5");
-		s.Do("click PlayButtonMainMenu");
+		Session s = Play.Run(("PowerBoostCount", 1), ("MultiplierCount1", 1));
 		JobTests.Pickup("PowerUp_Boost");
 		s.Do("wait 0.1");
 		Assert.Equal(80, Play.Player.PlayerRunSpeed);
