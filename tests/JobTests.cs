@@ -468,6 +468,7 @@ public class JobTests
 		LeadersBoard.GetById(id, QueryKind.Remote, got);
 		Host.Step();
 		Assert.Null(fetched);
+		GC.KeepAlive(gotAll);
 	}
 
 	[Fact]

@@ -107,6 +107,7 @@ public class RuleTests
 		Host.Step();
 		Assert.False(success);
 		Assert.Contains("no such table", message);
+		GC.KeepAlive(answer);
 	}
 
 	[Fact]
