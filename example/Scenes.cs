@@ -142,27 +142,13 @@ public static class Scenes
 	{
 		Add<GameState>(Obj("GameManager"));
 
-		GameObject cam = Obj("MyCam", null, 0, 6);
-		GameObject main = Obj("Main Camera", cam.transform);
-		main.tag = "MainCamera";
-		Add<Camera>(main);
-		Add<AudioSource>(main);
-		Anim(main, "CamShake");
+		GameObject cam = CameraRig(out GameObject main);
 		Obj("God_Rays01", main.transform);
 		Obj("God_Rays02", main.transform);
 
-		GameObject player = Obj("PlayerTutorialGB", null, 0, 0.5f, layer: 11);
+		GameObject player = PlayerBody("PlayerTutorialGB", out GameObject astroboy, out GameObject magnet);
 		PlayerTutorailScript tutorial = Add<PlayerTutorailScript>(player);
-		Controller(player, 4, 8);
-		Add<PackedSprite>(player);
-		Rend(player, 4, 8).enabled = false;
-		Add<JumpPuffScript>(Obj("JumpPuf", player.transform, active: false));
-		Add<PackedSprite>(Obj("Tornado", player.transform, active: false));
-		Obj("RollTrailRender", player.transform);
-		GameObject astroboy = Obj("astroboy", player.transform);
-		PlayerAnimations(astroboy);
-		Rend(Obj("polySurface1", astroboy.transform, tag: "PlayerMeshTag"), 4, 8);
-		tutorial.magnetInHand = Obj("MagnetInHand", player.transform, active: false);
+		tutorial.magnetInHand = magnet;
 		Add<CamFollowScriptTutorail>(cam).target = player.transform;
 
 		GameObject ui = Obj("UI Root");
@@ -186,6 +172,35 @@ public static class Scenes
 		GameObject lukaAnim = Obj("Luka_anim", enemy.transform);
 		Anim(lukaAnim, "LukaHit", "death", "walk");
 		Box(Obj("Above", lukaAnim.transform, 0, 7, "AboveTag", 22), 6, 2, true);
+	}
+
+	/// <summary>"MyCam", the rig that follows the player, holding the main camera.</summary>
+	static GameObject CameraRig(out GameObject main)
+	{
+		GameObject cam = Obj("MyCam", null, 0, 6);
+		main = Obj("Main Camera", cam.transform);
+		main.tag = "MainCamera";
+		Add<Camera>(main);
+		Add<AudioSource>(main);
+		Anim(main, "CamShake");
+		return cam;
+	}
+
+	/// <summary>The player's body as both scenes have it: its box, sprites, trail, magnet and animated mesh.</summary>
+	static GameObject PlayerBody(string name, out GameObject astroboy, out GameObject magnet)
+	{
+		GameObject player = Obj(name, null, 0, 0.5f, layer: 11);
+		Controller(player, 4, 8);
+		Add<PackedSprite>(player);
+		Rend(player, 4, 8).enabled = false;
+		Add<JumpPuffScript>(Obj("JumpPuf", player.transform, active: false));
+		Add<PackedSprite>(Obj("Tornado", player.transform, active: false));
+		Obj("RollTrailRender", player.transform);
+		magnet = Obj("MagnetInHand", player.transform, active: false);
+		astroboy = Obj("astroboy", player.transform);
+		PlayerAnimations(astroboy);
+		Rend(Obj("polySurface1", astroboy.transform, tag: "PlayerMeshTag"), 4, 8);
+		return player;
 	}
 
 	static GameObject Hint(Transform parent, string name, string text)
@@ -238,12 +253,7 @@ public static class Scenes
 		powers.DubleJumpTexture = Tex("kid_doublejump");
 
 		// Camera rig, with the background, god rays, audio and the die point.
-		GameObject cam = Obj("MyCam", null, 0, 6);
-		GameObject main = Obj("Main Camera", cam.transform);
-		main.tag = "MainCamera";
-		Add<Camera>(main);
-		Add<AudioSource>(main);
-		Anim(main, "CamShake");
+		GameObject cam = CameraRig(out GameObject main);
 		GodRayScript[] rays = new GodRayScript[2];
 		for (int i = 0; i < 2; i++)
 		{
@@ -343,26 +353,19 @@ public static class Scenes
 
 	static GameObject Player(out PlayerScript script, out GameObject astroboy)
 	{
-		GameObject player = Obj("PlayerGB", null, 0, 0.5f, "MyPlayer", 11);
+		GameObject player = PlayerBody("PlayerGB", out astroboy, out GameObject magnet);
+		player.tag = "MyPlayer";
 		script = Add<PlayerScript>(player);
-		Controller(player, 4, 8);
-		Add<PackedSprite>(player);
-		Rend(player, 4, 8).enabled = false;
-		Add<JumpPuffScript>(Obj("JumpPuf", player.transform, active: false));
-		foreach (string sprite in new[] { "Tornado", "BoostRoll", "KidDubleJumpRoll" })
+		script.magnetInHand = magnet;
+		foreach (string sprite in new[] { "BoostRoll", "KidDubleJumpRoll" })
 			Add<PackedSprite>(Obj(sprite, player.transform, active: false));
-		Obj("RollTrailRender", player.transform);
-		script.magnetInHand = Obj("MagnetInHand", player.transform, active: false);
 		GameObject collector = Obj("CoinCollector", player.transform);
 		Box(collector, 6, 10, true, 4);
 		CoinRot coinRot = Add<CoinRot>(collector);
 		coinRot.MyPlayer = player;
 		Box(Obj("CoinDetector", player.transform, tag: "CoinDetector"), 60, 40, true, 4);
-		astroboy = Obj("astroboy", player.transform);
-		PlayerAnimations(astroboy);
 		Add<PlayerEventScript>(astroboy);
-		GameObject mesh = Obj("polySurface1", astroboy.transform, tag: "PlayerMeshTag");
-		Rend(mesh, 4, 8);
+		GameObject mesh = astroboy.transform.FindChild("polySurface1").gameObject;
 		Add<PlayerTextureChanger>(mesh).PlayerTextures = new[] { Tex("kid_eyes_open"), Tex("kid_eyes_shut") };
 		return player;
 	}

@@ -66,6 +66,7 @@ namespace UnityEngine
 
 		static List<Collider> Colliders() { return Host.Components<Collider>().Where(c => c.enabled).ToList(); }
 
+		/// <summary>Colliders of one hierarchy (the player and its own triggers) don't touch each other.</summary>
 		static bool Pair(Collider a, Collider b)
 		{
 			return a.transform.root != b.transform.root && !ignored[a.gameObject.layer, b.gameObject.layer];
