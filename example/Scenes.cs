@@ -282,21 +282,9 @@ public static class Scenes
 		follow.GodrayScriptReff = rays[0]; follow.GodrayScriptReff2 = rays[1];
 
 		GameObject effects = Obj("Effects");
-		for (int i = 0; i < 10; i++)
-		{
-			// The flash's particles hide their holder when their clip ends.
-			GameObject particles = Obj("Particles", Obj("CoinFlash" + i, effects.transform, tag: "FlashFX").transform);
-			Animation clip = Anim(particles);
-			Events(clip, "Flash", 0.2f, 0.2f, "Destroy");
-			clip.clip = "Flash";
-			Add<ParticleDestruct>(particles);
-		}
-		for (int i = 0; i < 3; i++)
-		{
-			GameObject flash = Obj("PowerFlash" + i, effects.transform, tag: "PowerFlashFX");
-			Anim(flash, "Powerup");
-			Add<FXPowerAnim>(flash);
-		}
+		// Each flash's particles hide their holder when their clip ends.
+		for (int i = 0; i < 10; i++) Flash(Obj("CoinFlash" + i, effects.transform, tag: "FlashFX"), "Flash", 0.2f);
+		for (int i = 0; i < 5; i++) Add<FXPowerAnim>(Flash(Obj("PowerFlash" + i, effects.transform, tag: "PowerFlashFX"), "Powerup", 0.45f).gameObject);
 		GameObject hitEffect = Obj("HitParticles", effects.transform, active: false);
 
 		arrays.Patrns = CoinPatterns();
@@ -311,6 +299,15 @@ public static class Scenes
 
 		Hud(state, score, powers, store, facebook, highscore, playerScript, astroboy);
 		score.alexMovementScript = playerScript;
+	}
+
+	static Animation Flash(GameObject holder, string clipName, float length)
+	{
+		Animation clip = Anim(Obj("Particles", holder.transform));
+		Events(clip, clipName, length, length, "Destroy");
+		clip.clip = clipName;
+		Add<ParticleDestruct>(clip.gameObject);
+		return clip;
 	}
 
 	static BG_anim_Script[] Background(GameObject cam)

@@ -116,9 +116,10 @@ public class SpawnTerrainScript : MonoBehaviour {
 	// Segments are pooled with one object per index, so spawning moves that object rather than
 	// creating a new one.
 	newCreatedTerrain = allArrayHolderScriptReff.TerrainPat[TerrainPatVal];
-	newCreatedTerrain.SetActiveRecursively(true);
 	newCreatedTerrain.transform.position = new Vector3((TerrainX+addOnTerrainX),(TerrainY+addOnTerrainY),transform.position.z);
 	newCreatedTerrain.transform.rotation =  transform.rotation;
+	// Activated once in place, so what its pieces place on enable lands on the new segment.
+	newCreatedTerrain.SetActiveRecursively(true);
 	ForCoinPosCheck = (GameObject)newCreatedTerrain.transform.FindChild("ForCoinPos").gameObject;
 	if(ForSlopeCoin)
 	{

@@ -148,4 +148,18 @@ public class RuleTests
 		Assert.True(placed && recycled);
 		Play.NoErrors();
 	}
+
+	[Fact]
+	public void ALongRunPlacesEachNewSegmentsCoinsOnItAndRecyclesThem()
+	{
+		Session s = Play.Run();
+		for (int i = 0; i < 90; i++)
+		{
+			s.Do("wait 1");
+			Play.Player.life = 0;
+		}
+		Assert.True(Play.Score.DistanceCoverd > 2000);
+		Assert.Contains(Play.Get<AllArrayHolderScript>("GameManager").Patrns, p => !p.activeSelf);
+		Play.NoErrors();
+	}
 }
