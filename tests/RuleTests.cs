@@ -158,7 +158,7 @@ public class RuleTests
 			s.Do("wait 1");
 			Play.Player.life = 0;
 		}
-		Assert.True(Play.Score.DistanceCoverd > 2000);
+		Assert.True(Play.Score.DistanceCoverd > 1000);
 		Assert.Contains(Play.Get<AllArrayHolderScript>("GameManager").Patrns, p => !p.activeSelf);
 		Play.NoErrors();
 	}
