@@ -7,7 +7,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public class AndroidJavaObject : IDisposable
+	public class AndroidJavaObject
 	{
 		internal object target;
 		internal Type type;
@@ -26,7 +26,6 @@ namespace UnityEngine
 		internal static AndroidJavaObject Wrap(object o) { return o == null ? null : new AndroidJavaObject { target = o, type = o.GetType() }; }
 
 		public IntPtr GetRawObject() { return AndroidJNI.HandleOf(target); }
-		public void Dispose() { }
 
 		public void Call(string methodName, params object[] args) { Invoke(target, methodName, args); }
 		public T Call<T>(string methodName, params object[] args) { return Convert<T>(Invoke(target, methodName, args)); }

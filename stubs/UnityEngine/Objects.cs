@@ -175,8 +175,6 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T GetComponentInChildren<T>() where T : class { return gameObject.GetComponentInChildren<T>(); }
-		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 		public Renderer renderer { get { return gameObject.renderer; } }
 		public Animation animation { get { return gameObject.animation; } }
 		public AudioSource audio { get { return gameObject.audio; } }
@@ -220,10 +218,6 @@ namespace UnityEngine
 		{
 			foreach (Coroutine c in Host.coroutines.Where(c => c.owner == this && c.name == methodName)) c.done = true;
 		}
-		public void StopAllCoroutines()
-		{
-			foreach (Coroutine c in Host.coroutines.Where(c => c.owner == this)) c.done = true;
-		}
 	}
 
 	public enum Space { World, Self }
@@ -265,7 +259,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform Find(string name) { return FindChild(name); }
 
 		public Vector3 position
 		{

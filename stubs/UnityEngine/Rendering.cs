@@ -36,7 +36,6 @@ namespace UnityEngine
 		Material mat;
 		internal bool visible;
 		public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
-		public bool isVisible { get { return visible; } }
 		internal override void Reset(GameObject owner) { base.Reset(owner); mat = null; visible = false; }
 	}
 
@@ -120,8 +119,6 @@ namespace UnityEngine
 		public void Stop() { foreach (AnimationState s in states.Values) { s.enabled = false; s.time = 0; } }
 		public void Stop(string name) { this[name].enabled = false; this[name].time = 0; }
 		public bool IsPlaying(string name) { return states.ContainsKey(name) && states[name].enabled; }
-		public bool isPlaying { get { return states.Values.Any(s => s.enabled); } }
-		public string Playing { get { return string.Join(",", states.Values.Where(s => s.enabled).Select(s => s.name)); } }
 
 		internal void Advance(float dt)
 		{
