@@ -77,20 +77,24 @@ namespace UnityEngine
 			List<System.Action> due = later.ToList();
 			later.Clear();
 			foreach (System.Action a in due) Guard(a);
-			foreach (Behaviour b in Live())
-				if (!b.started && b.awoken) { b.started = true; Send(b, "Start"); }
+			StartNew();
 			foreach (Behaviour b in Live()) if (b.started) Send(b, "Update");
 			RunInvokes();
 			RunCoroutines();
 			foreach (Behaviour b in Live()) if (b.started) Send(b, "LateUpdate");
 			// What became active during the frame starts before it can be seen or touched.
-			foreach (Behaviour b in Live())
-				if (!b.started && b.awoken) { b.started = true; Send(b, "Start"); }
+			StartNew();
 			foreach (Animation a in Components<Animation>()) Guard(() => a.Advance(Time.deltaTime));
 			Physics.Triggers();
 			Camera.UpdateVisibility();
 			Input.EndFrame();
 			LoadPending();
+		}
+
+		static void StartNew()
+		{
+			foreach (Behaviour b in Live())
+				if (!b.started && b.awoken) { b.started = true; Send(b, "Start"); }
 		}
 
 		public static void Run(float seconds)

@@ -132,7 +132,7 @@ namespace UnityEngine
 		/// <summary>Takes a name, a /path/from/the/root or a path/below/an/object; only active objects are found.</summary>
 		public static GameObject Find(string name)
 		{
-			if (name.StartsWith("/") || name.Contains("/"))
+			if (name.Contains("/"))
 			{
 				string[] parts = name.Trim('/').Split('/');
 				foreach (GameObject root in Host.objects.Where(o => (o.transform.parent == null || !name.StartsWith("/")) && o.name == parts[0]).ToList())

@@ -159,10 +159,10 @@ namespace Welderex
 			{
 				ServerState s = Server.State;
 				if (!s.player.facebook) { callback(false, new Error { Id = 401, Message = "Not signed in" }, new FBFriendArray(), Actions.FacebookFriends); return; }
-				FBFriend[] friends = s.facebookAccount.friends.Select(f => new FBFriend
+				FBFriend[] friends = s.facebookAccount.friends.Select(f =>
 				{
-					FirstName = f.firstName, LastName = f.lastName, Picture = f.image,
-					UserObj = f.userId == null || Server.FindUser(f.userId) == null ? null : new User(Server.FindUser(f.userId).Copy())
+					UserRecord account = f.userId == null ? null : Server.FindUser(f.userId);
+					return new FBFriend { FirstName = f.firstName, LastName = f.lastName, Picture = f.image, UserObj = account == null ? null : new User(account.Copy()) };
 				}).ToArray();
 				callback(true, new Error(), new FBFriendArray { ArraySize = friends.Length, friends = friends }, Actions.FacebookFriends);
 			}, e => callback(false, e, new FBFriendArray(), Actions.FacebookFriends));
