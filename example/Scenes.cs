@@ -282,8 +282,9 @@ public static class Scenes
 		follow.GodrayScriptReff = rays[0]; follow.GodrayScriptReff2 = rays[1];
 
 		GameObject effects = Obj("Effects");
-		// Each flash's particles hide their holder when their clip ends.
-		for (int i = 0; i < 10; i++) Flash(Obj("CoinFlash" + i, effects.transform, tag: "FlashFX"), "Flash", 0.2f);
+		// Each flash's particles hide their holder when their clip ends. With every upgrade at 7 and
+		// the magnet and the boost kept on, runs showed at most 25 coin and 3 power flashes at once.
+		for (int i = 0; i < 25; i++) Flash(Obj("CoinFlash" + i, effects.transform, tag: "FlashFX"), "Flash", 0.2f);
 		for (int i = 0; i < 5; i++) Add<FXPowerAnim>(Flash(Obj("PowerFlash" + i, effects.transform, tag: "PowerFlashFX"), "Powerup", 0.45f).gameObject);
 		GameObject hitEffect = Obj("HitParticles", effects.transform, active: false);
 

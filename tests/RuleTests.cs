@@ -150,11 +150,14 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void ALongRunPlacesEachNewSegmentsCoinsOnItAndRecyclesThem()
+	public void ALongRunUnderTheMagnetAndTheBoostPlacesEachNewSegmentsCoinsOnItAndRecyclesThem()
 	{
-		Session s = Play.Run();
+		Session s = Play.Run(("MagnetCount1", 7), ("PowerBoostCount", 7));
+		PowerUpManager powers = Play.Get<PowerUpManager>("GameManager");
 		for (int i = 0; i < 90; i++)
 		{
+			foreach (var (power, name) in new[] { (PowerUpManager.PowerState.magnet, "PowerUp_Magnet"), (PowerUpManager.PowerState.BoostPowerup, "PowerUp_Boost") })
+				if (powers.CurrntPower != power && powers.CurrentPower2 != power) JobTests.Pickup(name);
 			s.Do("wait 1");
 			Play.Player.life = 0;
 		}
