@@ -31,7 +31,7 @@ public class GenerateEnemyScript : MonoBehaviour {
 			renderer.material.color = Color.green;
 			
 		target = obstacleEntryScript.SelectEnemy();
-			
+			if(target == null) return;
 			
 			target.transform.position = mySpawnPoint.transform.position;
 		

@@ -29,11 +29,14 @@ public class ObstacleEntryScript : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Picks random pool entries until an inactive one is found; if every obstacle is active this
-	/// loops forever and freezes the game.
+	/// Picks random pool entries until an inactive one is found; null when every obstacle is active.
 	/// </summary>
 	public GameObject SelectEnemy(){
 		int count = 0;
+		foreach(GameObject enemy in enemyPool){
+			if(!enemy.active) count++;
+		}
+		if(count == 0) return null;
 		
 		randomEnemy = Random.Range(0,enemyPool.Length);
 		

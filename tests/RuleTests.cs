@@ -146,6 +146,11 @@ public class RuleTests
 			placed |= any;
 		}
 		Assert.True(placed && recycled);
+
+		// With every obstacle on the track, a section coming into view places none and moves none.
+		foreach (GameObject e in pool) { e.SetActiveRecursively(true); e.transform.position = new Vector3(1000, 0, 0); }
+		s.Do("wait 3");
+		Assert.All(pool, e => Assert.InRange(e.transform.position.x, 900, 1100));
 		Play.NoErrors();
 	}
 
