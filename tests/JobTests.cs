@@ -422,6 +422,10 @@ public class JobTests
 		Play.NoErrors();
 	}
 
+	/// <summary>Hands the native side a callback that nothing else keeps.</summary>
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+	static void Fetch(string id, Action<LeadersBoard> got) { LeadersBoard.GetById(id, QueryKind.Remote, (ok, error, ptr) => got(new LeadersBoard(ptr))); }
+
 	[Fact]
 	public void LeaderboardEntriesAreSavedFetchedQueriedIncreasedUploadedAndDeleted()
 	{
@@ -437,7 +441,9 @@ public class JobTests
 
 		LeadersBoard fetched = null;
 		LeadersBoard.GetLeadersBoardFinished got = (ok, error, ptr) => fetched = ok ? new LeadersBoard(ptr) : null;
-		LeadersBoard.GetById(id, QueryKind.Remote, got);
+		Fetch(id, entry => fetched = entry);
+		GC.Collect();
+		GC.WaitForPendingFinalizers();
 		Host.Step();
 		Assert.Equal(4200, fetched.LeadersBoardScore);
 		Assert.True(fetched.LeadersBoardLastUpdate > new DateTime(2020, 1, 1));

@@ -41,6 +41,10 @@ namespace Welderex
 		[DllImport("Welderex", EntryPoint = "setGetObjectArrayFinished")]
 		public static extern void setGetObjectArrayFinished (GetLeadersBoardArrayFinished callback, int uniqueActionID);
 
+		// The native side holds only a function pointer, so each callback is kept here until it is
+		// called.
+		private static System.Collections.Generic.Dictionary<int, Delegate> pendingCallbacks = new System.Collections.Generic.Dictionary<int, Delegate> ();
+
 		//the android java object
 		private static AndroidJavaClass javaUnityWelderexLeadersBoard;
 		//the java object inside the c++ object
@@ -260,7 +264,9 @@ namespace Welderex
 			Core.currentCallbackID++;
 			// The native side keys the callback by this ID, so it must be registered before the
 			// request is sent.
-			setGetObjectFinished (callback, tempID);
+			GetLeadersBoardFinished keptCallback = (success, error, userPtr) => { pendingCallbacks.Remove (tempID); callback (success, error, userPtr); };
+			pendingCallbacks [tempID] = keptCallback;
+			setGetObjectFinished (keptCallback, tempID);
 			javaUnityWelderexLeadersBoard.CallStatic ("WelderexLeadersBoardGetById", id, (int)queryKind, tempID);
 		}
 		/// <summary>
@@ -276,7 +282,9 @@ namespace Welderex
 			}
 			int tempID = Core.currentCallbackID;
 			Core.currentCallbackID++;
-			setGetObjectArrayFinished (callback, tempID);
+			GetLeadersBoardArrayFinished keptCallback = (success, error, array) => { pendingCallbacks.Remove (tempID); callback (success, error, array); };
+			pendingCallbacks [tempID] = keptCallback;
+			setGetObjectArrayFinished (keptCallback, tempID);
 			javaUnityWelderexLeadersBoard.CallStatic ("WelderexLeadersBoardGetArrayWithQuery", query.innerQueryJavaObject, (int)queryKind, tempID);
 		}
 
@@ -292,7 +300,9 @@ namespace Welderex
 			}
 			int tempID = Core.currentCallbackID;
 			Core.currentCallbackID++;
-			setGetObjectArrayFinished (callback, tempID);
+			GetLeadersBoardArrayFinished keptCallback = (success, error, array) => { pendingCallbacks.Remove (tempID); callback (success, error, array); };
+			pendingCallbacks [tempID] = keptCallback;
+			setGetObjectArrayFinished (keptCallback, tempID);
 			javaUnityWelderexLeadersBoard.CallStatic ("WelderexLeadersBoardGetLocalArrayWithRawSqlQuery", rawQuery, tempID);
 		}
 		/// <summary>
