@@ -113,10 +113,9 @@ namespace Welderex
 			AndroidJavaObject innerLeadersBoardArray = new AndroidJavaObject (leadersBoardArray.Array);
 			for (int i = 0; i < leadersBoardArray.ArraySize; i++) {
 				AndroidJavaObject innerLeadersBoardJavaObject = innerLeadersBoardArray.Call<AndroidJavaObject> ("get", i); 
-				// Local references from "get" are only valid inside the current JNI frame, so a
-				// global reference is taken for the wrapper to keep the element past this call.
-				IntPtr innerLeadersBoardPtr = AndroidJNI.NewGlobalRef (innerLeadersBoardJavaObject.GetRawObject ());
-				leadersBoardArrayToReturn [i] = new LeadersBoard (innerLeadersBoardPtr, new AndroidJavaObject (innerLeadersBoardPtr));
+				// The entry keeps the element's own Java object, whose reference lives as long as it
+				// does, so no global reference is taken that nothing would delete.
+				leadersBoardArrayToReturn [i] = new LeadersBoard (innerLeadersBoardJavaObject.GetRawObject (), innerLeadersBoardJavaObject);
 
 			}
 			return leadersBoardArrayToReturn;
@@ -326,10 +325,8 @@ namespace Welderex
 				userArrayToReturn = new LeadersBoard[size];
 				for (int i = 0; i < size; i++) {
 					AndroidJavaObject innerLeadersBoardJavaObject = innerLeadersBoardArray.Call<AndroidJavaObject> ("get", i); 
-					// Takes a global reference because the local reference from "get" is only
-					// valid inside the current JNI frame.
-					IntPtr innerLeadersBoardPtr = AndroidJNI.NewGlobalRef (innerLeadersBoardJavaObject.GetRawObject ());
-					userArrayToReturn [i] = new LeadersBoard (innerLeadersBoardPtr, new AndroidJavaObject (innerLeadersBoardPtr));
+					// The entry keeps the element's own Java object, so no global reference is taken.
+					userArrayToReturn [i] = new LeadersBoard (innerLeadersBoardJavaObject.GetRawObject (), innerLeadersBoardJavaObject);
 				}
 			}
 
