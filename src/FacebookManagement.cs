@@ -58,8 +58,8 @@ public class FacebookManagement : MonoBehaviour
 	byte[] imageData;
 	
 	/// <summary>
-	/// Guards against a second friend search starting while one is in flight; cleared only at the
-	/// end of FBFriendsOnWelderex.
+	/// Guards against a second friend search starting while one is in flight; cleared at the end of
+	/// FBFriendsOnWelderex, or when the search fails.
 	/// </summary>
 	bool searching = false;
 	
@@ -114,8 +114,6 @@ public class FacebookManagement : MonoBehaviour
 		if(!searching)
 		{
 			searching = true;			
-			// If the search never reports success, searching stays true and later calls do
-			// nothing.
 			User.FacebookFindFriends(getFBfriendsCallback);
 		}
 	}
@@ -126,6 +124,10 @@ public class FacebookManagement : MonoBehaviour
 		if(success)
 		{
 			instance.StartCoroutine( instance.buildFriendArray(friendsPtrArray) );
+		}
+		else
+		{
+			instance.searching = false;
 		}
 	}
 	

@@ -398,6 +398,19 @@ public class JobTests
 		s.Do("click HomeButtonClick");
 		Assert.True(Play.Shown("MainMenuHUD") && !Play.Shown("LeaderBoardHUD"));
 		Play.NoErrors();
+
+		// At the next launch the friend search fails offline; once back online the board's own search runs.
+		s = Play.Boot(true, Environment.GetEnvironmentVariable("RUNNER_DATA_DIR"));
+		s.RunUntil("storyboard", 1);
+		s.Do("wait 1");
+		Environment.SetEnvironmentVariable("WELDEREX_OFFLINE", "1");
+		s.RunUntil("test", 15);
+		s.Do("wait 1");
+		Environment.SetEnvironmentVariable("WELDEREX_OFFLINE", null);
+		s.Do("click HighScoreBtnMainMenu");
+		s.Do("wait 3");
+		Assert.Equal("Maya Okafor", Play.Text("LeaderBoardHUD/FriendsBoard/Row1/Name"));
+		Play.NoErrors();
 	}
 
 	[Fact]
