@@ -52,8 +52,7 @@ public class CoinRot : MonoBehaviour {
 			// The flash appears 8 units above the pickup; a pickup at y = 2 flashes at y = 10.
 			selectPowerParticleEffect.transform.position = new Vector3(other.gameObject.transform.position.x ,other.gameObject.transform.position.y+8 ,other.gameObject.transform.position.z);
 			selectPowerParticleEffect.transform.rotation = Quaternion.identity;
-			// The reset hides whatever selectPowerParticleEffect refers to when it fires 0.2 s
-			// later, not the object chosen here.
+			// The reset hides the flash chosen here 0.2 s later.
 			StartCoroutine(PowerParticalReset());
 	        other.gameObject.SetActiveRecursively(false);
 			
@@ -212,7 +211,9 @@ public class CoinRot : MonoBehaviour {
 	
 	IEnumerator PowerParticalReset()
 	{
+		// Taken before the wait, so a later pickup's flash does not take this one's place.
+		GameObject powerParticleEffect = selectPowerParticleEffect;
 		yield return new WaitForSeconds(0.2f);
-	    selectPowerParticleEffect.SetActiveRecursively(false);
+	    powerParticleEffect.SetActiveRecursively(false);
 	}
 }

@@ -171,6 +171,13 @@ public class JobTests
 		Pickup("PowerUp_Magnet");
 		Assert.True(Play.Player.ActivateMagnet);
 		Assert.Contains("sound power", s.Do("wait 0.1"));
+
+		// Of two pickups close together, each hides its own flash 0.2 s later.
+		GameObject[] first = GameObject.FindGameObjectsWithTag("PowerFlashFX");
+		Pickup("PowerUp_CoinDubler");
+		GameObject second = GameObject.FindGameObjectsWithTag("PowerFlashFX").Except(first).Single();
+		s.Do("wait 0.13");
+		Assert.True(second.activeSelf && !first.Any(f => f.activeSelf));
 		Play.NoErrors();
 	}
 
