@@ -16,7 +16,8 @@ public class CoinHolderScript : MonoBehaviour {
 		// Each enable places a pattern at this child's position.
 		coinSpawnPoint = transform.FindChild("CoinSpawn1").transform;
 		
-		// Takes the first inactive pattern in array order.
+		// Takes the first inactive pattern in array order; none when every pattern is in use.
+		selectedCoinPattern = null;
 		foreach(GameObject pattern in coinPattern)
 		{
 			if(!pattern.activeSelf)
@@ -25,6 +26,7 @@ public class CoinHolderScript : MonoBehaviour {
 				break;
 			}
 		}
+		if(selectedCoinPattern == null) return;
 		selectedCoinPattern.transform.position = coinSpawnPoint.position;
 		selectedCoinPattern.SetActiveRecursively(true);
 		
