@@ -257,14 +257,15 @@ public class PowerUpManager : MonoBehaviour {
 			playerScript.PlayerRunSpeed=playerScript.PlayerOldSpeed;
 			playerScript.TriggerSpeed=true;
 			playerScript.ActiveBoost=false;
+		} else if (CurrntPower == PowerState.nxMultiplyer && CurrentPower2 != PowerState.nxMultiplyer) {
+			scoreMultiplierRunning=false;
+			scoreMultiplierLabel.text = "1x";
+			GetComponent<ScoreManager>().DefaultDisVal = 1;
 		}
 		// Clearing the slot and cancelling the tick has to happen after the delay, so a refresh
 		// can stop this coroutine by name before it gets here.
 		CurrntPower = PowerState.none;
 		tim = 1;
-		// Always resets the multiplier label to 1x, whichever power expired.
-		scoreMultiplierRunning=false;
-		scoreMultiplierLabel.text = "1x";
 		clickmanager.invisibleProgressPowerImage ();
 		CancelInvoke("Repeate");
 	}
@@ -289,11 +290,13 @@ public class PowerUpManager : MonoBehaviour {
 			playerScript.PlayerRunSpeed=playerScript.PlayerOldSpeed;
 			playerScript.TriggerSpeed=true;
 			playerScript.ActiveBoost=false;
+		} else if (CurrentPower2 == PowerState.nxMultiplyer && CurrntPower != PowerState.nxMultiplyer) {
+			scoreMultiplierRunning=false;
+			scoreMultiplierLabel.text = "1x";
+			GetComponent<ScoreManager>().DefaultDisVal = 1;
 		}
 		CurrentPower2 = PowerState.none;
 		_secondTim = 1;
-		scoreMultiplierRunning=false;
-		scoreMultiplierLabel.text = "1x";
 		clickmanager.invisibleSecondProgressPowerImage ();
 		CancelInvoke("RepeateSecondPower");
 	}

@@ -45,8 +45,8 @@ public class ScoreManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Stores the multiplier in DefaultDisVal, so every later Update keeps applying it. Example:
-	/// 0.4 × 2 adds 0.8 each frame.
+	/// Stores the multiplier in DefaultDisVal, so every later Update keeps applying it until the
+	/// multiplier power ends. Example: 0.4 × 2 adds 0.8 each frame.
 	/// </summary>
 	public void TotaldistanceCoverd(float setval,int powerset){
 		DefaultDisVal=powerset;

@@ -113,21 +113,36 @@ public class RuleTests
 	[Fact]
 	public void BoostSpeedsThePlayerUpUntilItEndsAndTheMultiplierDoublesTheDistance()
 	{
-		Session s = Play.Run(("PowerBoostCount", 1), ("MultiplierCount1", 1));
+		Session s = Play.Run(("PowerBoostCount", 1), ("MultiplierCount1", 2));
 		JobTests.Pickup("PowerUp_Boost");
 		s.Do("wait 0.1");
 		Assert.Equal(80, Play.Player.PlayerRunSpeed);
 		Assert.True(Play.Shown("PlayerGB/BoostRoll"));
 		JobTests.Pickup("PowerUp_DisDubler");
 		Assert.Equal("2x", Play.Text("GamePlayHUD/Multiplier"));
-		float distance = Play.Score.DistanceCoverd;
-		Host.Step();
-		Assert.Equal(distance + 0.8f, Play.Score.DistanceCoverd, 3);
+		AddsPerFrame(0.8f);
 		s.Do("wait 3.6");
 		Assert.Equal(40, Play.Player.PlayerRunSpeed);
 		Assert.False(Play.Shown("PlayerGB/BoostRoll"));
+		// The multiplier in the second slot outlasts the boost in the first, and the other way round.
+		Assert.Equal("2x", Play.Text("GamePlayHUD/Multiplier"));
+		AddsPerFrame(0.8f);
+		s.Do("wait 3.6");
 		Assert.Equal("1x", Play.Text("GamePlayHUD/Multiplier"));
+		AddsPerFrame(0.4f);
+		JobTests.Pickup("PowerUp_DisDubler");
+		JobTests.Pickup("PowerUp_Boost");
+		s.Do("wait 3.6");
+		Assert.Equal("2x", Play.Text("GamePlayHUD/Multiplier"));
+		AddsPerFrame(0.8f);
 		Play.NoErrors();
+	}
+
+	static void AddsPerFrame(float distance)
+	{
+		float before = Play.Score.DistanceCoverd;
+		Host.Step();
+		Assert.Equal(before + distance, Play.Score.DistanceCoverd, 3);
 	}
 
 	[Fact]
