@@ -200,7 +200,7 @@ public class FacebookManagement : MonoBehaviour
 		
 		// Near the top, shows rows 0 to 8; further down, shows four players above the user and up
 		// to three below. Example: userIndex 20 gives rows 16 to 23.
-		if(userIndex <= 9)
+		if(userIndex < 9)
 		{
 			startIndex = 0;
 			
@@ -213,7 +213,7 @@ public class FacebookManagement : MonoBehaviour
 				lastIndex = 9;
 			}
 		}
-		else if(userIndex > 9)
+		else if(userIndex >= 9)
 		{
 			startIndex = userIndex - 4;
 			lastIndex = Mathf.Min(userIndex + 4, fbFriendsOnWelderex.Count);
@@ -288,7 +288,7 @@ public class FacebookManagement : MonoBehaviour
 		int startIndex = 0;
 		int lastIndex = 0;
 		
-		if(userIndex <= 9)
+		if(userIndex < 9)
 		{
 			startIndex = 0;
 			
@@ -301,7 +301,7 @@ public class FacebookManagement : MonoBehaviour
 				lastIndex = 9;
 			}
 		}
-		else if(userIndex > 9)
+		else if(userIndex >= 9)
 		{
 			startIndex = userIndex - 4;
 			lastIndex = Mathf.Min(userIndex + 4, fbFriendsOnWelderex.Count);

@@ -1,6 +1,8 @@
 // The rules, branches and error paths that the jobs rest on.
 using System;
+using System.IO;
 using System.Linq;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using Welderex;
 using Xunit;
@@ -55,6 +57,27 @@ public class RuleTests
 		Assert.Equal(scores.OrderByDescending(x => x), scores);
 		Assert.Contains(second, scores);
 		Assert.Equal("Sam Lee", Play.Text("GlobalBoard/Row1/Name"));
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void TheFriendsBoardShowsThePlayerBehindNineFriends()
+	{
+		string data = Path.Combine(Path.GetTempPath(), "runner-tests", Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(data);
+		JsonNode state = JsonNode.Parse(File.ReadAllText(Path.Combine(Server.DataFolder, "server.json")));
+		for (int i = 6; i < 12; i++)
+		{
+			state["users"].AsArray().Add(new JsonObject { ["id"] = "u" + i, ["firstName"] = "Friend", ["lastName"] = "" + i, ["score"] = 100 * i, ["image"] = "pictures/friend_q.png" });
+			state["facebookAccount"]["friends"].AsArray().Add(new JsonObject { ["firstName"] = "Friend", ["lastName"] = "" + i, ["image"] = "pictures/friend_q.png", ["userId"] = "u" + i });
+		}
+		File.WriteAllText(Path.Combine(data, "welderex-server.json"), state.ToJsonString());
+		Session s = Play.Menu(tutorialDone: true, dataDir: data);
+		s.Do("click HighScoreBtnMainMenu");
+		s.Do("click FBLogIn");
+		s.Do("wait 3");
+		Assert.Equal("Friend 6", Play.Text("FriendsBoard/Row4/Name"));
+		Assert.Equal("Alex Rivera", Play.Text("FriendsBoard/Row5/Name"));
 		Play.NoErrors();
 	}
 
