@@ -165,9 +165,9 @@ public class StoreManagement : MonoBehaviour {
 						ScoreToBeSubmitted = PlayerPrefs.GetInt("HighScore");
 					}
 					
-					// This runs after the branch, so PlayerHighScore reports the last run's
-					// distance even when that run was not a new best.
-					highScore = (int)(scoreInformation.DistanceCoverd);
+					// This runs after the branch, so PlayerHighScore reports the best distance
+					// whether or not this run was a new best.
+					highScore = PlayerPrefs.GetInt("HighScore");
 					
 					if(currentUser.UserIsRegisteredFacebook){
 						highScoreManagement.PostScoreLoggedInToFacebook();
@@ -188,7 +188,7 @@ public class StoreManagement : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Last distance recorded at game over, or the saved best before any run ends.
+	/// The saved best distance, updated at game over.
 	/// </summary>
 	public int PlayerHighScore{
 		get{

@@ -57,6 +57,11 @@ public class RuleTests
 		Assert.Equal(scores.OrderByDescending(x => x), scores);
 		Assert.Contains(second, scores);
 		Assert.Equal("Sam Lee", Play.Text("GlobalBoard/Row1/Name"));
+
+		// A shorter run leaves the best as it was.
+		s.Do("click HomeButtonClick");
+		Assert.True(RunTo(s, 1) < second);
+		Assert.Equal(second, Play.Get<StoreManagement>("WelderexManagement").PlayerHighScore);
 		Play.NoErrors();
 	}
 
