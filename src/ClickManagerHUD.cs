@@ -99,7 +99,7 @@ public class ClickManagerHUD : MonoBehaviour
 				bg = _soundButton.transform.FindChild ("Background").gameObject.GetComponent<UISlicedSprite> ();
 
 
-				if (Application.platform == RuntimePlatform.Android && Application.platform == RuntimePlatform.IPhonePlayer) {
+				if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) {
 						currentUser = GameObject.Find ("WelderexManagement").GetComponent<StoreManagement> ().CurrentUser;
 						facebookInformation = GameObject.Find ("WelderexManagement").GetComponent<FacebookManagement> ();
 				}	

@@ -44,9 +44,9 @@ public class FlyLukaObst : MonoBehaviour {
 		
 		
 		
-		// Death plays once at .8 speed so it holds on its last frame.
+		// Death plays at .8 speed and holds on its last frame.
 		LukaFly.animation["IdleFLReNew"].speed = 1;
-		LukaFly.animation["death"].wrapMode = WrapMode.Once;
+		LukaFly.animation["death"].wrapMode = WrapMode.ClampForever;
 		LukaFly.animation["death"].speed = .8f;
 		
 		

@@ -271,8 +271,7 @@ public class LeaderBoardHUDScript : MonoBehaviour {
 		
 		logInImage.SetActive(false);
 		
-		// After a login attempt the global retry button is shown; otherwise the friends retry
-		// image is shown.
+		// The global retry button is shown, whether or not a login was attempted.
 		if(pass)
 		{
 		logInImage.SetActive(false);
@@ -282,7 +281,8 @@ public class LeaderBoardHUDScript : MonoBehaviour {
 		else
 		{
 			logInImage.SetActive(false);
-			tryToReconnectImage.SetActive(true);
+			tryToReconnectImage.SetActive(false);
+			tryToReconnectGBL.SetActive(true);
 		}
 		
 		

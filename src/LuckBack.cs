@@ -57,13 +57,14 @@ public class LuckBack : MonoBehaviour {
             moveDirection.x = (-1) * speed;
             if (player.isGrounded)
             {
+                // Vertical speed starts again from zero on the ground, so a ledge is not left
+                // at the speed of the whole walk.
+                moveDirection.y = 0;
                 if (moveDirection.x != 0)
                 {
                     lukaAnimation.CrossFade("walk");
                 }
             }
-            // Vertical speed keeps accumulating and is never reset on landing;
-            // CharacterController.Move absorbs it while grounded.
             moveDirection.y -= gravity * Time.deltaTime;
             // Pins z to the lane depth so the enemy stays on the play plane.
             transform.position = new Vector3(transform.position.x, transform.position.y, 3.188713f);
