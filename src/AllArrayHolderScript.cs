@@ -71,12 +71,12 @@ public class AllArrayHolderScript : MonoBehaviour {
 		int selectedTerainIndex=Random.Range(0,TerrainPat.Length);
 		// Loops until it finds a pattern that is inactive and not the current one; with every
 		// other pattern active it never returns.
-		while(TerrainPat[selectedTerainIndex].active | TerrainPat[selectedTerainIndex].name.ToString().Equals(currentTerrain))
+		while(TerrainPat[selectedTerainIndex].active | TerrainPat[selectedTerainIndex].name.Equals(currentTerrain))
 		{
 			selectedTerainIndex=Random.Range(0,TerrainPat.Length);
 		}
 		
-		currentTerrain = TerrainPat[selectedTerainIndex].name.ToString();
+		currentTerrain = TerrainPat[selectedTerainIndex].name;
 		return TerrainPat[selectedTerainIndex];
 	}
 	public string PreviousTerrain{

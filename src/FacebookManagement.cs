@@ -15,10 +15,10 @@ public class FacebookManagement : MonoBehaviour
 	public GameObject loadingSprite;
 
 	
-	List<global::Welderex.User.FBFriend> fbFriends;
-	List<global::Welderex.User> fbFriendsOnWelderex;
+	List<User.FBFriend> fbFriends;
+	List<User> fbFriendsOnWelderex;
 	static FacebookManagement instance;
-	global::Welderex.User currentUser;
+	User currentUser;
 	int friendsCount;
 	
 	Highscore highScore;

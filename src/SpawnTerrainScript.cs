@@ -120,7 +120,7 @@ public class SpawnTerrainScript : MonoBehaviour {
 	newCreatedTerrain.transform.rotation =  transform.rotation;
 	// Activated once in place, so what its pieces place on enable lands on the new segment.
 	newCreatedTerrain.SetActiveRecursively(true);
-	ForCoinPosCheck = (GameObject)newCreatedTerrain.transform.FindChild("ForCoinPos").gameObject;
+	ForCoinPosCheck = newCreatedTerrain.transform.FindChild("ForCoinPos").gameObject;
 	if(ForSlopeCoin)
 	{
 		allArrayHolderScriptReff.Patrns[CoinPat].SetActiveRecursively(true);

@@ -140,7 +140,7 @@ namespace Welderex
 			get {
 				// The backend reports the last update as milliseconds since the Unix epoch in UTC;
 				// for example 1500 becomes 1970-01-01 00:00:01.500 UTC.
-				return new DateTime (1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds(javaUnityWelderexLeadersBoard.CallStatic<double> ("WelderexLeadersBoardGetLeadersBoardLastUpdate", innerLeadersBoardJavaObject));
+				return DateTime.UnixEpoch.AddMilliseconds(javaUnityWelderexLeadersBoard.CallStatic<double> ("WelderexLeadersBoardGetLeadersBoardLastUpdate", innerLeadersBoardJavaObject));
 			}
 		}
 		/// <summary>
