@@ -6,19 +6,19 @@ using UnityEngine;
 /// </summary>
 public class CoinPatternScrpt : MonoBehaviour {
 	
-	private bool pass;
+	private bool started;
 	private Vector3 pos;
 	
 	// Use this for initialization
 	void Start () {
 		pos = transform.localPosition;
-		pass = true;
+		started = true;
 	}
 	
 	void OnEnable(){
-		// The pass flag stops the first OnEnable, which runs before Start, from applying a zero
-		// position.
-		if(pass){
+		// The started flag stops the first OnEnable, which runs before Start, from applying a
+		// zero position.
+		if(started){
 			transform.localPosition = pos;
 		}
 	}

@@ -109,7 +109,7 @@ public class FacebookManagement : MonoBehaviour
 	/// <summary>
 	/// The string argument is not used; it only marks the caller.
 	/// </summary>
-	public void DisplayFacebookFriends(string test)
+	public void DisplayFacebookFriends(string caller)
 	{
 		if(!searching)
 		{

@@ -25,13 +25,13 @@ public class GameOverHUDScript : MonoBehaviour {
 	public GameObject tryAgainImage;
 	public GameObject logInImage;
 	
-	bool value;
+	bool backValue;
 	
 	void OnEnable () 
 	{	
 		// Back is ignored for the first second after the panel opens, so a press carried over from
 		// play does not leave at once.
-		StartCoroutine("WaitAndPrint");
+		StartCoroutine("WaitAndEnableBack");
 		
 		// The event name carries the score itself, e.g. "Highscore1200".
 		FlurryAndroid.logEvent("Highscore" + PlayerPrefs.GetInt("HighScore"));
@@ -51,18 +51,18 @@ public class GameOverHUDScript : MonoBehaviour {
 	
 	void OnDisable()
 	{
-		value = false;
+		backValue = false;
 	}
 	
-	IEnumerator WaitAndPrint()
+	IEnumerator WaitAndEnableBack()
 	{
 		yield return new WaitForSeconds(1f);
-		value = true;
+		backValue = true;
 	}
 	
 	void Update()
 	{
-		if(Input.GetKey("escape") && value)
+		if(Input.GetKey("escape") && backValue)
 		{
 			Application.LoadLevel("test");
 		}

@@ -11,10 +11,10 @@ public class GenerateEnemyScript : MonoBehaviour {
 	private GameObject target;
 	private bool obstaclePlaced;
 	private Transform objectLimit;
-	private Transform temp;
+	private Transform camStart;
 	
 	void Start(){
-		temp = Camera.main.transform.FindChild("CamStart").transform;
+		camStart = Camera.main.transform.FindChild("CamStart").transform;
 		obstacleEntryScript =  GameObject.Find("GameManager").GetComponent<ObstacleEntryScript>();
 		mySpawnPoint = transform.GetChild(0).transform;
 	}

@@ -43,7 +43,7 @@ public class LeaderBoardHUDScript : MonoBehaviour {
 	/// Set once the player has pressed login; after that the prompts show the reconnect image
 	/// instead of the login image.
 	/// </summary>
-	bool pass;
+	bool loginAttempted;
 	
 	public GameObject LeaderBoardHUD;
 	public GameObject MenuScreenHUD;
@@ -125,14 +125,14 @@ public class LeaderBoardHUDScript : MonoBehaviour {
 			else if(!currentUser.UserIsRegisteredFacebook)
 			{
 				User.FacebookLogin(FacebookLogInCallBack);
-				// Set after the login call starts, so a failure callback already sees pass true
-				// and shows the reconnect image.
-				pass = true;
+				// Set after the login call starts, so a failure callback already sees loginAttempted
+				// true and shows the reconnect image.
+				loginAttempted = true;
 			}
 		}
 		else if(!playerOnlineInformation.IsPlayerOnline)
 		{
-			pass = true;
+			loginAttempted = true;
 			CenterHudOfflineFb();
 		}
 	}
@@ -236,7 +236,7 @@ public class LeaderBoardHUDScript : MonoBehaviour {
 		facebookIcon.SetActive(true);
 		challengeText.SetActive(true);
 		
-		if(pass)
+		if(loginAttempted)
 		{
 		tryToReconnectImage.SetActive(true);
 		logInImage.SetActive(false);
@@ -272,7 +272,7 @@ public class LeaderBoardHUDScript : MonoBehaviour {
 		logInImage.SetActive(false);
 		
 		// The global retry button is shown, whether or not a login was attempted.
-		if(pass)
+		if(loginAttempted)
 		{
 		logInImage.SetActive(false);
 		tryToReconnectImage.SetActive(false);
@@ -299,7 +299,7 @@ public class LeaderBoardHUDScript : MonoBehaviour {
 		_facebookLeaderBoardHUD.SetActive(false);
 		_globalHUD.SetActive(false);
 		
-		if(pass)
+		if(loginAttempted)
 		{
 			logInImage.SetActive(false);
 			tryToReconnectImage.SetActive(true);

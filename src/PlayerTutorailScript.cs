@@ -46,13 +46,13 @@ public class PlayerTutorailScript : MonoBehaviour {
 	Animation cameraAnimation;
 	bool tornadoRollPlayed;
 	public bool activateBoost;
-	bool jumpres;
+	bool jumped;
 	#endregion
 
 	bool rightHandBool;
 	bool leftHandBool;
-	bool check;
-	bool checknew;
+	bool resumeTime;
+	bool holdPause;
 
 	#region Start
 
@@ -102,8 +102,8 @@ public class PlayerTutorailScript : MonoBehaviour {
                 triggerSpeed = false;
             }
 			if (player.isGrounded) {
-				// Landing clears jumpres, so only one jump is accepted per airborne phase.
-				jumpres = false;
+				// Landing clears jumped, so only one jump is accepted per airborne phase.
+				jumped = false;
 				if (Physics.Raycast (transform.position, -transform.up, out hit, 5)) {
 					if(hit.transform.tag.Equals("plat")){
 						Quaternion targetRot = Quaternion.LookRotation(transform.forward, hit.normal);
@@ -149,7 +149,7 @@ public class PlayerTutorailScript : MonoBehaviour {
 			rolling=false;
 			tornadoRollPlayed=false;
 			spritePlayed=false;
-			checknew=false;
+			holdPause=false;
 			standTornadoPlayed=false;
 			allowRoll=false;
 			gameObject.renderer.enabled=false;
@@ -165,18 +165,18 @@ public class PlayerTutorailScript : MonoBehaviour {
 		}
 
 		// Time.timeScale is 0 while a hint is showing, but Update still runs, so this tap is what
-		// unfreezes the game through check below.
-		if (Input.GetMouseButtonDown(0) && Input.mousePosition.x > Screen.width / 2 && !jumpres)
+		// unfreezes the game through resumeTime below.
+		if (Input.GetMouseButtonDown(0) && Input.mousePosition.x > Screen.width / 2 && !jumped)
         {
 				// rightHandBool gates jumping until a trigger zone has enabled it; JumpDisable
 				// zones turn it off again.
 				if (rightHandBool){
-					// checknew is set by the arrow and flying text zones; while it is set, the tap
+					// holdPause is set by the arrow and flying text zones; while it is set, the tap
 					// does not resume time here.
-					if(!checknew){
-						check=true;
+					if(!holdPause){
+						resumeTime=true;
 					}
-					jumpres=true;
+					jumped=true;
 					jumpEnable=true;
 					rightSideTutorialScreen.SetActive(false);
 					arrow.SetActive(false);
@@ -204,8 +204,8 @@ public class PlayerTutorailScript : MonoBehaviour {
 						leftSideTutorialScreen.SetActive(false);
 						flyingLukaTxtScreen.SetActive(false);
 						rolling=true;
-						if(!checknew){
-							check=true;
+						if(!holdPause){
+							resumeTime=true;
 						}
 						// The roll is shown by swapping the 3D mesh for the sprite renderer on
 						// this object.
@@ -226,9 +226,9 @@ public class PlayerTutorailScript : MonoBehaviour {
 		
 		// Unpausing happens after the input handling, so a single tap both acts and resumes the
 		// game in the same frame.
-		if (check) {
+		if (resumeTime) {
 			Time.timeScale=1;
-			check=false;
+			resumeTime=false;
 		}
 		// Movement uses Time.deltaTime, which is 0 while timeScale is 0, so the player stays
 		// frozen during hints.
@@ -317,8 +317,8 @@ public class PlayerTutorailScript : MonoBehaviour {
 			Invoke("LeftFingerEnabled",0f);
 		}
 		else if (other.collider.tag.Equals ("FrontLukaTut")) {
-			// checknew here keeps the next tap from clearing the pause through check.
-			checknew=true;
+			// holdPause here keeps the next tap from clearing the pause through resumeTime.
+			holdPause=true;
 			Time.timeScale=0;
 			arrow.SetActive(true);
 			rightHandBool=true;
@@ -330,7 +330,7 @@ public class PlayerTutorailScript : MonoBehaviour {
 		}
 		else if (other.collider.tag.Equals ("FlylukaTut")) {
 			rightHandBool=true;
-			checknew=true;
+			holdPause=true;
 			flyingLukaTxtScreen.SetActive(true);
 			Time.timeScale=0;
 		}

@@ -202,9 +202,9 @@ public class PowerUpManager : MonoBehaviour {
 	/// Picking up a power that already occupies a slot restarts that slot's timer and bar.
 	/// Otherwise the power takes the first free slot, unless the other slot already holds it.
 	/// </summary>
-	public void SetPowerUp(PowerState values)
+	public void SetPowerUp(PowerState power)
 	{
-		if (CurrntPower == values) {
+		if (CurrntPower == power) {
 			tim=1;
 			FirstGlowProgressbarIcon.SetActive(false);
 			StopCoroutine ("PowerReset");
@@ -212,23 +212,23 @@ public class PowerUpManager : MonoBehaviour {
 			// The first tick is at 0.5 s, then one every second; each tick removes 1/duration from
 			// the bar.
 			InvokeRepeating ("Repeate", 0.5f, 1);
-			callingPowers(values);
-		} else	if (CurrentPower2 == values) {
+			callingPowers(power);
+		} else	if (CurrentPower2 == power) {
 			_secondTim = 1;
 			SecondGlowProgressbarIcon.SetActive(false);
 			StopCoroutine ("PowerResetSEC");
 			CancelInvoke("RepeateSecondPower");
 			InvokeRepeating ("RepeateSecondPower", 0.5f, 1);
-			callingSecondPowers(values);
+			callingSecondPowers(power);
 		}
-		// After a refresh of slot 1, CurrntPower equals values, so this test is false and the
+		// After a refresh of slot 1, CurrntPower equals power, so this test is false and the
 		// power is not started twice.
-		if (CurrntPower == PowerState.none && CurrentPower2 != values) {
-			CurrntPower = values;
+		if (CurrntPower == PowerState.none && CurrentPower2 != power) {
+			CurrntPower = power;
 			InvokeRepeating ("Repeate", 0.5f, 1);
 			callingPowers (CurrntPower);
-		} else if (CurrentPower2 == PowerState.none && CurrntPower!= values) {
-			CurrentPower2 = values;
+		} else if (CurrentPower2 == PowerState.none && CurrntPower!= power) {
+			CurrentPower2 = power;
 			InvokeRepeating ("RepeateSecondPower", 0.5f, 1);
 			callingSecondPowers (CurrentPower2);
 		}
@@ -236,9 +236,9 @@ public class PowerUpManager : MonoBehaviour {
 
 	}
 	
-	IEnumerator PowerReset(float values)
+	IEnumerator PowerReset(float duration)
 	{
-		yield return new WaitForSeconds (values);
+		yield return new WaitForSeconds (duration);
 		clickmanager.progressSliderUpdate (1);
 		// An effect is switched off only when the other slot is not also running the same power.
 		if (CurrntPower == PowerState.invisiblity && CurrentPower2 != PowerState.invisiblity) {
@@ -270,9 +270,9 @@ public class PowerUpManager : MonoBehaviour {
 		CancelInvoke("Repeate");
 	}
 
-	IEnumerator PowerResetSEC(float values)
+	IEnumerator PowerResetSEC(float duration)
 	{
-		yield return new WaitForSeconds (values);
+		yield return new WaitForSeconds (duration);
 		clickmanager.secondProgressSliderUpdate (1);
 		if (CurrentPower2 == PowerState.invisiblity && CurrntPower != PowerState.invisiblity) {
 			playerScript.ActivateTornado=false;
@@ -425,13 +425,13 @@ public class PowerUpManager : MonoBehaviour {
 	/// Raises generatePower, then re-arms itself with a new random delay drawn from the shifted
 	/// spawn window.
 	/// </summary>
-	IEnumerator ManagePowerRoutine(float TestValForPowerUp)
+	IEnumerator ManagePowerRoutine(float delay)
 	{
 		generatePower = true;
-		yield return new WaitForSeconds (TestValForPowerUp);
+		yield return new WaitForSeconds (delay);
 
-		this.TestValForPowerUp=Random.Range(MinPowerRane,MaxPowerRange);
-		StartCoroutine ("ManagePowerRoutine",this.TestValForPowerUp);
+		TestValForPowerUp=Random.Range(MinPowerRane,MaxPowerRange);
+		StartCoroutine ("ManagePowerRoutine",TestValForPowerUp);
 	}
 
 	/// <summary>

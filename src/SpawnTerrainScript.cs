@@ -18,7 +18,7 @@ public class SpawnTerrainScript : MonoBehaviour {
 	public CubicalScript cubical;
 	GameObject gameManager;
 	GameObject MyPlayer;
-	int tarPatVAl;
+	int terrainPatVal;
 	int powerVal;
 	
 	public float terrainagap;
@@ -34,7 +34,7 @@ public class SpawnTerrainScript : MonoBehaviour {
 	
 	 AllArrayHolderScript allArrayHolderScriptReff;
 	 GameObject currentPower;
-	int ConPatRan;
+	int coinPatVal;
 	
 	PowerUpManager powerupManager;
 	int ForTestCoinPos;
@@ -55,12 +55,12 @@ public class SpawnTerrainScript : MonoBehaviour {
 	{
 		if(gameStateScript.gameStateObj == GameState.GameStateEnum.GameStart &&  cubical.CreateNewTerrain)
 		{
-			tarPatVAl = gameManagerPower.UpdatedVal;
+			terrainPatVal = gameManagerPower.UpdatedVal;
 			powerVal = gameManagerPower.UpdatedValPower;
 			terrainagap = gameManagerPower.TerrainGap;
 			// UpdatedVal picks this segment, and each case passes the following one as
 			// switchCaseVal. The order runs 0 to 1 or 2, then 1 to 2, 2 to 3 and 3 back to 0.
-			switch(tarPatVAl)
+			switch(terrainPatVal)
 			{
 			case 0:
 				// The integer Random.Range excludes its upper bound, so rand is 0 or 1.
@@ -83,16 +83,16 @@ public class SpawnTerrainScript : MonoBehaviour {
 				Baricadetest = false;
 				// Only cases 0 and 3 set ForSlopeCoin, so the pattern index drawn here does not
 				// place coins.
-				ConPatRan = Random.Range(0,6);
+				coinPatVal = Random.Range(0,6);
 				// The gap pushes the segment further along negative X; a gap of 5 gives an offset
 				// of -25.
-				CreateTerrains(1,2,ConPatRan,transform.position.x,transform.position.y,-20f - terrainagap,0f,14f,-8f,53f,23f);
+				CreateTerrains(1,2,coinPatVal,transform.position.x,transform.position.y,-20f - terrainagap,0f,14f,-8f,53f,23f);
 				break;
 			case 2:
 				ForSlopeCoin = false;
 				Baricadetest = false;
-				ConPatRan = Random.Range(0,6);
-				CreateTerrains(2,3,ConPatRan,transform.position.x,transform.position.y,-8f - terrainagap,0f,-70f,-8f,35f,27f);
+				coinPatVal = Random.Range(0,6);
+				CreateTerrains(2,3,coinPatVal,transform.position.x,transform.position.y,-8f - terrainagap,0f,-70f,-8f,35f,27f);
 				break;
 			case 3:
 				 ForSlopeCoin = true;
@@ -148,8 +148,8 @@ public class SpawnTerrainScript : MonoBehaviour {
 	   }
 	}
 	
-	tarPatVAl = switchCaseVal;
-	gameManagerPower.UpdatedVal = tarPatVAl;
+	terrainPatVal = switchCaseVal;
+	gameManagerPower.UpdatedVal = terrainPatVal;
 	}
 	
 	GameObject SelectRandomPattern()
