@@ -22,7 +22,7 @@ public class MenuBackHandleScript : MonoBehaviour {
 
 		// Escape is ignored for one second after the menu appears, so a held or repeated back
 		// press from the previous screen does not stop the manager.
-		StartCoroutine ("WaitAndPrint");			
+		StartCoroutine ("WaitAndEnableBack");			
 			}
 			 void OnDisable()
 
@@ -31,7 +31,7 @@ public class MenuBackHandleScript : MonoBehaviour {
 			backValue = false;			
 			}
 			
-			 IEnumerator  WaitAndPrint(){
+			 IEnumerator  WaitAndEnableBack(){
 		yield return new WaitForSeconds (1);
 		backValue = true;
 			}

@@ -44,7 +44,7 @@ public class PlayerScript : MonoBehaviour {
 	Transform diePoint;
 	public ClickManagerHUD clickManagerHud;
 	bool gameOver;
-	int dubleJumpEnable;
+	int dubleJumpCount;
 	bool allowDubleJump;
 	public bool hitwithObstacle;
     GameObject jumpSprite;
@@ -95,7 +95,7 @@ public class PlayerScript : MonoBehaviour {
 			if(player.isGrounded)
 			{
 				// Landing gives the double jump back.
-				dubleJumpEnable = 0;
+				dubleJumpCount = 0;
 				if(Physics.Raycast(transform.position, -transform.up, out hit, 5))
 				{
 					if(hit.transform.tag.Equals("plat"))
@@ -137,11 +137,11 @@ public class PlayerScript : MonoBehaviour {
 			if(allowControls && Input.GetMouseButtonDown(0) && Input.mousePosition.x > Screen.width / 2)
 			{
 				// From the ground, or once more in the air while the double jump power is on.
-				if(player.isGrounded || (allowDubleJump && dubleJumpEnable < 1))
+				if(player.isGrounded || (allowDubleJump && dubleJumpCount < 1))
 				{
 					if(!player.isGrounded)
 					{
-						dubleJumpEnable++;
+						dubleJumpCount++;
 						DublejumpRollAnim.gameObject.active = true;
 						DublejumpRollAnim.PlayAnim("KidDubleJumpRoll");
 					}

@@ -19,7 +19,7 @@ public class StoreManagement : MonoBehaviour {
 	private bool submitScore = true;
 	public int ScoreToBeSubmitted;
 	private int oldScore;
-	private int scoreToSubmit;
+	private int coinsToCredit;
 	
 	/// <summary>
 	/// Each power-up level runs from 0 to 7 and indexes that power-up's price array in
@@ -149,8 +149,8 @@ public class StoreManagement : MonoBehaviour {
 				if(submitScore){
 					// The coins collected in the run are credited to the player's main balance
 					// whether or not the run set a new best.
-					scoreToSubmit = scoreInformation.totalCoinCollect;
-					IAP.GiveCurrency(scoreToSubmit,Currency.MainCurrency, HandleGiveVirtualCurrency);
+					coinsToCredit = scoreInformation.totalCoinCollect;
+					IAP.GiveCurrency(coinsToCredit,Currency.MainCurrency, HandleGiveVirtualCurrency);
 					
 					// Only a distance beyond the server-side best is saved to the user, stored
 					// locally and queued for submission; DistanceCoverd is truncated to an int.

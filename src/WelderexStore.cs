@@ -89,10 +89,9 @@ public class WelderexStore : MonoBehaviour {
 		// On failure nothing is loaded and the currency statics stay null.
 		if (success)
 		{
-			// This local shadows the field; the items are copied into the field by
-			// LoadVirtualCurrencies.
-			var virtualCurrencyList = Welderex.VirtualCurrency.GetVirtualCurrencyArray(virtualCurrencyPtr);	
-			instance.StartCoroutine(instance.LoadVirtualCurrencies(virtualCurrencyList));
+			// The items are copied into the list field by LoadVirtualCurrencies.
+			var virtualCurrencies = Welderex.VirtualCurrency.GetVirtualCurrencyArray(virtualCurrencyPtr);	
+			instance.StartCoroutine(instance.LoadVirtualCurrencies(virtualCurrencies));
 		}
 		else
 		{
@@ -116,8 +115,8 @@ public class WelderexStore : MonoBehaviour {
 	{
 		if (success)
 		{
-			var virtualGoodList = Welderex.VirtualGood.GetVirtualGoodArray(virtualGoodPtr);	
-			instance.StartCoroutine(instance.LoadVirtualGoods(virtualGoodList));
+			var virtualGoods = Welderex.VirtualGood.GetVirtualGoodArray(virtualGoodPtr);	
+			instance.StartCoroutine(instance.LoadVirtualGoods(virtualGoods));
 		}
 	}
 

@@ -15,7 +15,7 @@ namespace Welderex
 		/// Called when a single-entry fetch finishes; it is matched to its request by the action
 		/// ID.
 		/// </summary>
-		public delegate void GetLeadersBoardFinished (bool success, Error error, IntPtr userPtr);
+		public delegate void GetLeadersBoardFinished (bool success, Error error, IntPtr leadersBoardPtr);
 		/// <summary>
 		/// Called when an array fetch finishes; the result is turned into entries with
 		/// GetLeadersBoardArray.
@@ -263,7 +263,7 @@ namespace Welderex
 			Core.currentCallbackID++;
 			// The native side keys the callback by this ID, so it must be registered before the
 			// request is sent.
-			GetLeadersBoardFinished keptCallback = (success, error, userPtr) => { pendingCallbacks.Remove (tempID); callback (success, error, userPtr); };
+			GetLeadersBoardFinished keptCallback = (success, error, leadersBoardPtr) => { pendingCallbacks.Remove (tempID); callback (success, error, leadersBoardPtr); };
 			pendingCallbacks [tempID] = keptCallback;
 			setGetObjectFinished (keptCallback, tempID);
 			javaUnityWelderexLeadersBoard.CallStatic ("WelderexLeadersBoardGetById", id, (int)queryKind, tempID);
@@ -316,21 +316,21 @@ namespace Welderex
 				javaUnityWelderexLeadersBoard = new AndroidJavaClass ("com.welderexunity.Unity.WelderexLeadersBoard");
 			}
 			AndroidJavaObject innerLeadersBoardArray = javaUnityWelderexLeadersBoard.CallStatic<AndroidJavaObject> ("WelderexLeadersBoardGetArrayWithQuerySync", query.innerQueryJavaObject, (int)queryKind);
-			LeadersBoard[] userArrayToReturn;
+			LeadersBoard[] leadersBoardArrayToReturn;
 			// A null result from Java yields an empty array, so callers never get null back.
 			if (innerLeadersBoardArray == null) {
-				userArrayToReturn = new LeadersBoard[0];
+				leadersBoardArrayToReturn = new LeadersBoard[0];
 			} else {
 				int size = innerLeadersBoardArray.Call<int> ("size"); 
-				userArrayToReturn = new LeadersBoard[size];
+				leadersBoardArrayToReturn = new LeadersBoard[size];
 				for (int i = 0; i < size; i++) {
 					AndroidJavaObject innerLeadersBoardJavaObject = innerLeadersBoardArray.Call<AndroidJavaObject> ("get", i); 
 					// The entry keeps the element's own Java object, so no global reference is taken.
-					userArrayToReturn [i] = new LeadersBoard (innerLeadersBoardJavaObject.GetRawObject (), innerLeadersBoardJavaObject);
+					leadersBoardArrayToReturn [i] = new LeadersBoard (innerLeadersBoardJavaObject.GetRawObject (), innerLeadersBoardJavaObject);
 				}
 			}
 
-			return userArrayToReturn;
+			return leadersBoardArrayToReturn;
 		}
 
 	}
